@@ -1,0 +1,1 @@
+create table if not exists mycn_mailbox (key_mai integer);
