@@ -1,5 +1,6 @@
 using System;
 using System.Data.Odbc;
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using Sybase.PowerBuilder;
@@ -85,5 +86,18 @@ public class MyCareNetTests : IDisposable
 		Assert.Equal("?", c__f_get_mycarenet_param.f_get_mycarenet_param(new PBString("certificate")).Value);
 		app.pm_mycn_mode = new PBString("TEST");
 		Assert.Equal("?", c__f_get_mycarenet_param.f_get_mycarenet_param(new PBString("xkms2")).Value);
+	}
+
+	[Fact]
+	public void SetWindowPosMovesAndSizesTheWindow()
+	{
+		c__a_mycarenet app = Start(Ini);
+		c__a_mycarenet.setwindowpos(new PBLong((int)app.w_mycarenet.Handle), new PBLong(0), new PBLong(40), new PBLong(50), new PBLong(300), new PBLong(200), new PBLong(0));
+		for (int i = 0; i < 20; i++)
+		{
+			Application.DoEvents();
+			System.Threading.Thread.Sleep(20);
+		}
+		Assert.Equal(new Rectangle(40, 50, 300, 200), new Rectangle(app.w_mycarenet.Location, app.w_mycarenet.ClientSize));
 	}
 }
