@@ -12,7 +12,7 @@ public class MyCareNetTests : IDisposable
 {
 	static readonly string Ini = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "mycarenet.ini");
 
-	// Fills mycn_mailbox with the keys, then starts the program as Main does, with the command line.
+	// Fills mycn_mailbox with the keys, then creates the session and runs open with the command line, as Main and RunWinForm do.
 	static c__a_mycarenet Start(string commandline, params int[] keys)
 	{
 		using (OdbcConnection connection = new OdbcConnection(PBSystemFunctions.ProfileString(new PBString(Ini), new PBString("database"), new PBString("dbparm"), null).Value))
