@@ -53,7 +53,7 @@ public class MyCareNetTests : IDisposable
 	}
 
 	[Fact]
-	public void FailedConnectAndQueryShowErrorsAndGiveKeyOne()
+	public void FailedConnectAndQueryShowErrorsAndGiveNoKey()
 	{
 		string titles = "";
 		Timer timer = new Timer { Interval = 100 };
@@ -73,7 +73,7 @@ public class MyCareNetTests : IDisposable
 		c__a_mycarenet app = Start("missing.ini", 41);
 		timer.Stop();
 		Assert.Equal("ERROR;ERROR;", titles);
-		Assert.EndsWith("next key_mai : 1", app.w_mycarenet.mle_param.Text);
+		Assert.EndsWith("next key_mai : -1", app.w_mycarenet.mle_param.Text);
 	}
 
 	[Fact]

@@ -5,8 +5,8 @@ using Sybase.PowerBuilder.DB;
 public class c__f_get_mycarenet_param : PBFunction_Object
 {
 	/// <summary>
-	/// Takes no arguments and returns the next free mailbox key; the overload taking a string
-	/// returns a setting instead.
+	/// Takes no arguments and returns the next free mailbox key, or -1 when the query fails; the
+	/// overload taking a string returns a setting instead.
 	/// </summary>
 	[PBFunction("f_get_mycarenet_param", new string[] { }, PBModifier.None, PBFunctionType.Value)]
 	public static PBLong f_get_mycarenet_param()
@@ -20,11 +20,11 @@ public class c__f_get_mycarenet_param : PBFunction_Object
 		DBStatement statement = new DBStatement(new DBStatement(select), new DBOutputVarInfo[1] { new DBOutputVarInfo(skip_getinfo: false) });
 		PBSQL.Select(rtthis, statement, null, array, new PBDataType[1] { PBDataType.Long }, c__a_mycarenet.GetCurrentApplication().sqlca);
 		pBLong = (PBLong)array[0];
-		// A failed query is reported but not aborted, so the function still returns a key: the
-		// null or default value falls through to become 1.
+		// A failed query is reported and gives -1, which no caller can take for a free key.
 		if (!(c__a_mycarenet.GetCurrentApplication().sqlca.SQLCode >= (PBLong)new PBInt(0)))
 		{
 			Sybase.PowerBuilder.Win.PBSystemFunctions.MessageBox(new PBString("ERROR"), new PBString("f_make_key_mai : ") + (PBString)c__a_mycarenet.GetCurrentApplication().sqlca.SQLErrText);
+			return (PBLong)new PBInt(-1);
 		}
 		// An empty mailbox table makes Max return null, so counting starts from 0 and the first
 		// key is 1; for example, a maximum of 41 gives 42.
