@@ -11,15 +11,15 @@ public class c__f_get_mycarenet_param : PBFunction_Object
 	[PBFunction("f_get_mycarenet_param", new string[] { }, PBModifier.None, PBFunctionType.Value)]
 	public static PBLong f_get_mycarenet_param()
 	{
-		PBLong pBLong = PBLong.DefaultValue;
-		IPBValue[] array = new IPBValue[1] { pBLong };
+		PBLong key_mai = PBLong.DefaultValue;
+		IPBValue[] array = new IPBValue[1] { key_mai };
 		nint rtthis = ((PBSessionBase)Sybase.PowerBuilder.Win.PBSession.CurrentSession).rtthis;
 		// The next key is read as max plus one, so two sessions calling this before either inserts
 		// can get the same key.
 		string[] select = new string[1] { "select Max (key_mai) from mycn_mailbox " };
 		DBStatement statement = new DBStatement(new DBStatement(select), new DBOutputVarInfo[1] { new DBOutputVarInfo(skip_getinfo: false) });
 		PBSQL.Select(rtthis, statement, null, array, new PBDataType[1] { PBDataType.Long }, c__a_mycarenet.GetCurrentApplication().sqlca);
-		pBLong = (PBLong)array[0];
+		key_mai = (PBLong)array[0];
 		// A failed query is reported and gives -1, which no caller can take for a free key.
 		if (!(c__a_mycarenet.GetCurrentApplication().sqlca.SQLCode >= (PBLong)new PBInt(0)))
 		{
@@ -28,12 +28,12 @@ public class c__f_get_mycarenet_param : PBFunction_Object
 		}
 		// An empty mailbox table makes Max return null, so counting starts from 0 and the first
 		// key is 1; for example, a maximum of 41 gives 42.
-		if ((bool)PBSystemFunctions.IsNull(pBLong))
+		if ((bool)PBSystemFunctions.IsNull(key_mai))
 		{
-			pBLong = (PBLong)new PBInt(0);
+			key_mai = (PBLong)new PBInt(0);
 		}
-		pBLong++;
-		return pBLong;
+		key_mai++;
+		return key_mai;
 	}
 
 	[PBFunction("f_get_mycarenet_param", new string[] { "string" }, PBModifier.None, PBFunctionType.Value)]
