@@ -43,24 +43,23 @@ public class c__f_get_mycarenet_param : PBFunction_Object
 		// gives "?", so callers should check for "?".
 		if (c__a_mycarenet.GetCurrentApplication().pm_mycn_mode == new PBString("PROD"))
 		{
-			PBString pBString = param_arg;
-			if (pBString == new PBString("login"))
+			if (param_arg == new PBString("login"))
 			{
 				return new PBString("<MYCARENET_LOGIN>");
 			}
-			if (pBString == new PBString("pass"))
+			if (param_arg == new PBString("pass"))
 			{
 				return new PBString("<MYCARENET_PASSWORD>");
 			}
-			if (pBString == new PBString("xkms2"))
+			if (param_arg == new PBString("xkms2"))
 			{
 				return new PBString("https://prod.mycarenet.be/mycarenet-ws/care-provider/xkms2");
 			}
-			if (pBString == new PBString("wsesync"))
+			if (param_arg == new PBString("wsesync"))
 			{
 				return new PBString("https://prod.mycarenet.be/services/care-provider/sync");
 			}
-			if (pBString == new PBString("wseasync"))
+			if (param_arg == new PBString("wseasync"))
 			{
 				return new PBString("https://prod.mycarenet.be/mycarenet-ws/care-provider/async");
 			}
@@ -68,24 +67,23 @@ public class c__f_get_mycarenet_param : PBFunction_Object
 		}
 		if (c__a_mycarenet.GetCurrentApplication().pm_mycn_mode == new PBString("PILOT"))
 		{
-			PBString pBString2 = param_arg;
-			if (pBString2 == new PBString("login"))
+			if (param_arg == new PBString("login"))
 			{
 				return new PBString("<MYCARENET_LOGIN>");
 			}
-			if (pBString2 == new PBString("pass"))
+			if (param_arg == new PBString("pass"))
 			{
 				return new PBString("<MYCARENET_PASSWORD>");
 			}
-			if (pBString2 == new PBString("xkms2"))
+			if (param_arg == new PBString("xkms2"))
 			{
 				return new PBString("https://pilot.mycarenet.be/mycarenet-ws/care-provider/xkms2");
 			}
-			if (pBString2 == new PBString("wsesync"))
+			if (param_arg == new PBString("wsesync"))
 			{
 				return new PBString("https://pilot.mycarenet.be/services/care-provider/sync");
 			}
-			if (pBString2 == new PBString("wseasync"))
+			if (param_arg == new PBString("wseasync"))
 			{
 				return new PBString("https://pilot.mycarenet.be/mycarenet-ws/care-provider/async");
 			}
